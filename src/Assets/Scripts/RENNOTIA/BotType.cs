@@ -1,0 +1,4 @@
+public enum BotType
+{
+	NORMAL, AGRESSIVE, PANIC, 
+}
