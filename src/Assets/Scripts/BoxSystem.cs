@@ -99,6 +99,7 @@ public class BoxSystem : MonoBehaviour
         foreach (Text num in itemsNum)
         {
             num.enabled = false;
+            num.text = "0";
         }
         
         GameObject player = GameObject.FindGameObjectWithTag("Player");
