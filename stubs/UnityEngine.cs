@@ -351,8 +351,9 @@ namespace UnityEngine
                         if (from < min || from > max) exit = -1;
                         continue;
                     }
-                    enter = Math.Max(enter, Math.Min((min - from) / step, (max - from) / step));
-                    exit = Math.Min(exit, Math.Max((min - from) / step, (max - from) / step));
+                    float toMin = (min - from) / step, toMax = (max - from) / step;
+                    enter = Math.Max(enter, Math.Min(toMin, toMax));
+                    exit = Math.Min(exit, Math.Max(toMin, toMax));
                 }
                 if (enter >= 0 && enter <= exit && enter <= maxDistance)
                 {
