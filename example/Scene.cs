@@ -156,7 +156,7 @@ public class Scene
     // The player stands distance units before the target, facing it.
     public void Face(Transform target, float distance)
     {
-        player.transform.position = playerScript.transform.position = target.position + new Vector3(0, 0, -distance);
+        playerScript.transform.position = player.transform.position = target.position + new Vector3(0, 0, -distance);
         playerScript.transform.forward = new Vector3(0, 0, 1);
     }
 
