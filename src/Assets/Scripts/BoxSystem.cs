@@ -43,7 +43,7 @@ public class BoxSystem : MonoBehaviour
         {
             if (itemsNum[i].text != "0")
             {
-                switch (itemsImg[i].gameObject.GetComponent<Image>().sprite.name)
+                switch (itemsImg[i].sprite.name)
                 {
                     case "block_wood":
                         LandscapeSystem.amountBlocks[0] += int.Parse(itemsNum[i].text);
