@@ -12,13 +12,13 @@ using Xunit;
 using Object = UnityEngine.Object;
 using UnityAds = UnityEngine.Advertisements.Advertisement;
 
-// One test a job of ../shared/JOBS.md, numbered as there, each on a fresh scene of the example's.
+// One test for each thing the game does, each on a fresh scene of the example's.
 // The engine's state is static, so they all stay in this one class: one collection, run in turn.
-public class JobTests : IDisposable
+public class GameTests : IDisposable
 {
     readonly Scene scene;
 
-    public JobTests()
+    public GameTests()
     {
         CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
         scene = new Scene();
@@ -47,7 +47,7 @@ public class JobTests : IDisposable
     bool[] Locks() => scene.unlock.lockImage.Select(l => l.activeSelf).ToArray();
 
     [Fact]
-    public void Job1_InterstitialAdsComeOnTheTimerOutsideTestModeAndNeverForPro()
+    public void InterstitialAdsComeOnTheTimerOutsideTestModeAndNeverForPro()
     {
         Scene.Run(25);
         Assert.Empty(UnityAds.shown);
@@ -71,7 +71,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job2_RewardedStarterPackGivesIronCoalSulfurAndUnlocksPack4()
+    public void RewardedStarterPackGivesIronCoalSulfurAndUnlocksPack4()
     {
         scene.ads.ShowRewardAd();
         Assert.Equal(new[] { 0, 0, 2, 2, 2, 0 }, LandscapeSystem.amountBlocks);
@@ -79,7 +79,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job3_RewardedHealthAndWaterFillTheirBars()
+    public void RewardedHealthAndWaterFillTheirBars()
     {
         scene.playerScript.health = 30;
         scene.playerScript.thirst = 40;
@@ -93,7 +93,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job4_StartsInTheSystemsLanguageOrTheInspectorsWithEnglishForEmptyTexts()
+    public void StartsInTheSystemsLanguageOrTheInspectorsWithEnglishForEmptyTexts()
     {
         Text label = scene.translate.GetComponent<Text>();
         Object.Destroy(scene.localization.gameObject);
@@ -113,7 +113,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job5_LanguageButtonsStepAndWrapRetranslatingTextsAndFlags()
+    public void LanguageButtonsStepAndWrapRetranslatingTextsAndFlags()
     {
         Scene.Run(0.1f);
         Text label = scene.translate.GetComponent<Text>();
@@ -128,13 +128,13 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job6_OpenUrlHandsTheAddressToTheApplication()
+    public void OpenUrlHandsTheAddressToTheApplication()
     {
         Assert.Contains("market://details?id=com.rennotia.craft", Output(() => scene.menu.OpenURL("market://details?id=com.rennotia.craft")));
     }
 
     [Fact]
-    public void Job7_HitsHalfASecondApartMineTheBlockThatHealsTwoSecondsAfter()
+    public void HitsHalfASecondApartMineTheBlockThatHealsTwoSecondsAfter()
     {
         BlockManager block = scene.block;
         Scene.Run(1);
@@ -157,7 +157,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job8_BoxesOnTheMapOpenAndGiveWhatTheCameraLooksAtWithinFourUnits()
+    public void BoxesOnTheMapOpenAndGiveWhatTheCameraLooksAtWithinFourUnits()
     {
         Scene.Run(0.1f);
         BoxScript[] boxes = Object.FindObjectsOfType<BoxScript>().Where(b => b.gameObject != scene.boxPrefab).ToArray();
@@ -191,7 +191,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job9_InventoryShowsEachCountAndPutsTheStickAtRest()
+    public void InventoryShowsEachCountAndPutsTheStickAtRest()
     {
         Transform stick = scene.canvas._joystick.transform;
         stick.position = new Vector3(100, 100, 0);
@@ -206,7 +206,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job10_ClickOnAnInventoryItemOpensTheShopThatClosesBackToTheButtons()
+    public void ClickOnAnInventoryItemOpensTheShopThatClosesBackToTheButtons()
     {
         CanvasManager canvas = scene.canvas;
         canvas.OpenInv();
@@ -228,7 +228,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job11_PauseAndDeathPanelsRestartAndQuitLoadTheirScenes()
+    public void PauseAndDeathPanelsRestartAndQuitLoadTheirScenes()
     {
         CanvasManager canvas = scene.canvas;
         CrossPlatformInputManager.SetButtonDown("Fire1");
@@ -247,7 +247,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job12_StartKitOfferComesFiveSecondsAfterStartWithTheStorePrices()
+    public void StartKitOfferComesFiveSecondsAfterStartWithTheStorePrices()
     {
         LandscapeSystem.amountBlocks[5] = 7;
         CrossPlatformInputManager.SetButtonDown("Fire1");
@@ -259,7 +259,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job13_TestPurchaseButtonsGrantBlocksAndSaveWeaponPacks()
+    public void TestPurchaseButtonsGrantBlocksAndSaveWeaponPacks()
     {
         scene.testScript.Button1();
         Assert.Equal(new[] { 0, 0, 5, 5, 5, 0 }, LandscapeSystem.amountBlocks);
@@ -273,7 +273,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job14_SavedWeaponPacksAreUnlockedAgainAtStart()
+    public void SavedWeaponPacksAreUnlockedAgainAtStart()
     {
         Scene.Run(0.1f);
         Assert.All(Locks(), Assert.True);
